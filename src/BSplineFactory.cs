@@ -1,6 +1,4 @@
 using OblaLio.Geometry;
-using OblaLio.Settings;
-using OblaLio.SettingsImpl;
 
 internal class BSplineFactory
 {
