@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 internal abstract class ModelObject
 {
 	protected ModelObject(int tag)
@@ -13,6 +15,19 @@ internal abstract class ModelObject
 	public int GetTag()
 	{
 		return m_tag;
+	}
+
+	public void ReleaseTag()
+	{
+		m_tag = 0;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public static bool TagIsDeleted(int tag)
+	{
+		int isEntity = 0;
+		Module1.Call(() => Module1.PK_ENTITY_is(tag, out isEntity));
+		return isEntity == 0;
 	}
 
 	private int m_tag;

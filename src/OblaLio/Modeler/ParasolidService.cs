@@ -290,7 +290,7 @@ namespace OblaLio.Modeler
 			{
 				if (span < shortSpans.Count && l == shortSpans[span] - degree)
 				{
-					useFirst = (l == degree) ? true : useFirst;
+					useFirst = (l == 0) ? true : useFirst;
 					l += degree - 1;
 					span++;
 				}
