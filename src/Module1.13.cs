@@ -44,6 +44,18 @@ internal partial class Module1
 	[System.Security.SuppressUnmanagedCodeSecurity]
 	internal static extern int PK_ENTITY_is(int entity, out int is_entity);
 
+	[System.Runtime.InteropServices.DllImport("pskernel", EntryPoint="PK_BODY_sew", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern int PK_BODY_sew(int n_bodies, int[] bodies, double gap, int trust_orientations, out int n_sewn, int[] sewn);
+
+	[System.Runtime.InteropServices.DllImport("pskernel", EntryPoint="PK_SESSION_set_journalling", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern int PK_SESSION_set_journalling(int on);
+
+	[System.Runtime.InteropServices.DllImport("pskernel", EntryPoint="PK_DEBUG_report_stop", SetLastError=true, CallingConvention=System.Runtime.InteropServices.CallingConvention.Cdecl)]
+	[System.Security.SuppressUnmanagedCodeSecurity]
+	internal static extern int PK_DEBUG_report_stop();
+
 	internal static int LockedCall(System.Func<int> call)
 	{
 		ParasolidLock.Enter();

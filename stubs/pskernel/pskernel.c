@@ -38,6 +38,10 @@ typedef struct
 
 static entity **entities;
 static int n_entities;
+static int journalling = 1;
+static int reporting = 1;
+
+int PK_ENTITY_delete(int tag);
 
 static entity *find(int tag, int cls)
 {
@@ -159,6 +163,31 @@ static void eval(const curve *c, double t, double *point, double *deriv)
 		deriv[j] = (da[j] - point[j] * dw) / w;
 	}
 	free(N);
+}
+
+static double distance(const double *p, const double *q)
+{
+	return sqrt((p[0] - q[0]) * (p[0] - q[0]) + (p[1] - q[1]) * (p[1] - q[1]) + (p[2] - q[2]) * (p[2] - q[2]));
+}
+
+/* Whether a curve end of one body is within the gap of a curve end of the other;
+   with trusted orientations only an end meets a start. */
+static int bodies_meet(const entity *a, const entity *b, double gap, int trust_orientations)
+{
+	for (int i = 0; i < a->n_curves; i++)
+		for (int j = 0; j < b->n_curves; j++)
+		{
+			double p[2][3], q[2][3], d[3];
+			eval(&a->curves[i], a->curves[i].t0, p[0], d);
+			eval(&a->curves[i], a->curves[i].t1, p[1], d);
+			eval(&b->curves[j], b->curves[j].t0, q[0], d);
+			eval(&b->curves[j], b->curves[j].t1, q[1], d);
+			for (int s = 0; s < 2; s++)
+				for (int e = 0; e < 2; e++)
+					if ((!trust_orientations || s != e) && distance(p[s], q[e]) <= gap)
+						return 1;
+		}
+	return 0;
 }
 
 int PK_LINE_create(const double *position, const double *direction, int *line)
@@ -342,6 +371,53 @@ int PK_PART_transmit(int n_bodies, const int *bodies, const char *file_name)
 	return fclose(f) == 0 ? PK_ERROR_no_errors : PK_ERROR_file_error;
 }
 
+/* Bodies that meet within the gap, directly or through others, become one body;
+   the inputs are deleted. Nothing changes where a tag is not a live body or no two bodies meet. */
+int PK_BODY_sew(int n_bodies, const int *bodies, double gap, int trust_orientations, int *n_sewn, int *sewn)
+{
+	for (int i = 0; i < n_bodies; i++)
+		if (find(bodies[i], PK_CLASS_body) == NULL)
+			return PK_ERROR_bad_tag;
+	int *group = malloc(n_bodies * sizeof *group), joined = 0;
+	for (int i = 0; i < n_bodies; i++)
+		group[i] = i;
+	for (int i = 0; i < n_bodies; i++)
+		for (int j = i + 1; j < n_bodies; j++)
+			if (group[i] != group[j] && bodies_meet(find(bodies[i], 0), find(bodies[j], 0), gap, trust_orientations))
+			{
+				int old = group[j];
+				for (int k = 0; k < n_bodies; k++)
+					if (group[k] == old)
+						group[k] = group[i];
+				joined = 1;
+			}
+	*n_sewn = 0;
+	for (int i = 0; joined && i < n_bodies; i++)
+	{
+		if (group[i] != i)
+			continue;
+		entity *b = calloc(1, sizeof *b);
+		b->cls = PK_CLASS_body;
+		b->colour = find(bodies[i], 0)->colour;
+		for (int k = 0; k < n_bodies; k++)
+		{
+			entity *part = find(bodies[k], 0);
+			if (group[k] != i)
+				continue;
+			b->curves = realloc(b->curves, (b->n_curves + part->n_curves) * sizeof *b->curves);
+			for (int c = 0; c < part->n_curves; c++)
+				b->curves[b->n_curves++] = copy_curve(&part->curves[c]);
+		}
+		sewn[(*n_sewn)++] = add(b);
+	}
+	free(group);
+	if (!joined)
+		return PK_ERROR_not_sewn;
+	for (int i = 0; i < n_bodies; i++)
+		PK_ENTITY_delete(bodies[i]);
+	return PK_ERROR_no_errors;
+}
+
 int PK_ENTITY_delete(int tag)
 {
 	entity *e = find(tag, 0);
@@ -363,5 +439,29 @@ int PK_ENTITY_delete(int tag)
 int PK_ENTITY_is(int tag, int *is_entity)
 {
 	*is_entity = find(tag, 0) != NULL;
+	return PK_ERROR_no_errors;
+}
+
+int PK_SESSION_set_journalling(int on)
+{
+	journalling = on;
+	return PK_ERROR_no_errors;
+}
+
+int PK_SESSION_ask_journalling(int *on)
+{
+	*on = journalling;
+	return PK_ERROR_no_errors;
+}
+
+int PK_DEBUG_report_stop(void)
+{
+	reporting = 0;
+	return PK_ERROR_no_errors;
+}
+
+int PK_DEBUG_report_ask(int *on)
+{
+	*on = reporting;
 	return PK_ERROR_no_errors;
 }
