@@ -15,7 +15,7 @@
 
 #define KNOT_TOL 1e-10
 
-enum { PK_CLASS_line = 1, PK_CLASS_bcurve, PK_CLASS_bsurf, PK_CLASS_body };
+enum { PK_CLASS_curve = -1, PK_CLASS_line = 1, PK_CLASS_bcurve, PK_CLASS_bsurf, PK_CLASS_body };
 
 typedef struct
 {
@@ -46,7 +46,7 @@ int PK_ENTITY_delete(int tag);
 static entity *find(int tag, int cls)
 {
 	entity *e = tag > 0 && tag <= n_entities ? entities[tag - 1] : NULL;
-	if (e == NULL || (cls != 0 && e->cls != cls && !(cls == PK_CLASS_line && e->cls == PK_CLASS_bcurve)))
+	if (e == NULL || (cls != 0 && e->cls != cls && !(cls == PK_CLASS_curve && e->c.cls != 0)))
 		return NULL;
 	return e;
 }
@@ -229,7 +229,7 @@ int PK_BCURVE_ask(int bcurve, int *order, int *n_vertices, int *rational, int *n
 	double *vertices, double *weights, double *knots, int *multiplicities)
 {
 	entity *e = find(bcurve, PK_CLASS_bcurve);
-	if (e == NULL || e->cls != PK_CLASS_bcurve)
+	if (e == NULL)
 		return PK_ERROR_bad_tag;
 	curve *c = &e->c;
 	*order = c->order;
@@ -286,7 +286,7 @@ int PK_BSURF_create(int u_order, int v_order, int n_u_vertices, int n_v_vertices
 
 int PK_CURVE_eval(int crv, double t, double *point, double *derivative)
 {
-	entity *e = find(crv, PK_CLASS_line);
+	entity *e = find(crv, PK_CLASS_curve);
 	if (e == NULL)
 		return PK_ERROR_bad_tag;
 	eval(&e->c, t, point, derivative);
@@ -295,7 +295,7 @@ int PK_CURVE_eval(int crv, double t, double *point, double *derivative)
 
 int PK_CURVE_make_wire_body(int crv, double t0, double t1, int *body)
 {
-	entity *e = find(crv, PK_CLASS_line);
+	entity *e = find(crv, PK_CLASS_curve);
 	if (e == NULL)
 		return PK_ERROR_bad_tag;
 	if (!(t1 - t0 > KNOT_TOL) || (e->cls == PK_CLASS_bcurve
