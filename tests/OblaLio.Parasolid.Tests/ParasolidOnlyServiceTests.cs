@@ -48,12 +48,12 @@ public class ParasolidOnlyServiceTests
 		ParasolidOnlyService.DoStitching(new List<ISolidBody> { gone, Wire(1, 2) }, new[] { 0.01 }, new List<ISolidBody>(), true);
 		var alive = Wire(2, 3);
 		var aliveTag = ParasolidBodyWrapper.GetPK(alive);
-		var sewn = new List<ISolidBody>();
+		var sewn = new List<ISolidBody> { null };
 		Assert.False(ParasolidOnlyService.DoStitching(new List<ISolidBody> { gone, alive }, new[] { 0.01, 0.1 }, sewn, true));
 		Assert.True(((ITopology)gone).IsDeleted);
 		Assert.Equal(aliveTag, ParasolidBodyWrapper.GetPK(alive));
 		Assert.False(ModelObject.TagIsDeleted(aliveTag));
-		Assert.Empty(sewn);
+		Assert.Null(Assert.Single(sewn));
 	}
 
 	[Fact]

@@ -354,7 +354,7 @@ namespace OblaLio.Modeler
 			bool hasWeights = ((bsplineData.WeightsArray != null) && (bsplineData.WeightsArray.Length > 0)) ? true : false;
 			var weights = new List<double>();
 			var vertex = 0;
-			for (int k = 0, zIndex = 2; vertex < ctrlPntsNum; zIndex += 3, k += vertexDimension)
+			for (int k = 0, zIndex = 2; vertex < ctrlPntsNum; zIndex += vertexDimension, k += vertexDimension)
 			{
 				double z;
 				if (vertexDimension == 2)

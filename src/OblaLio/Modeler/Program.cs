@@ -44,7 +44,7 @@ namespace OblaLio.Modeler
 					{
 						continue;
 					}
-					if (!((ITopology)oBody).IsDeleted && oBody != null)
+					if (oBody != null && !((ITopology)oBody).IsDeleted)
 					{
 						((IDisposable)oBody).Dispose();
 					}
