@@ -301,12 +301,9 @@ internal partial class Body : ISolidBody, ISerializable
 			{
 				IFace face = Face.GetFace(volumeFaces[index]);
 				byte faceUse = faceUses[index];
-				if (fixFaceSideUse && faceUse != 255 && !orientationFound)
+				IFace newFace;
+				if (fixFaceSideUse && faceUse != 255 && !orientationFound && copyTracker.TryGetNewFace(face, out newFace))
 				{
-					IFace newFace;
-					if (!copyTracker.TryGetNewFace(face, out newFace))
-						continue;
-
 					Direction newNormal = FaceGeometry.Normal(newFace);
 					bool opposite = Vector.Dot(FaceGeometry.Normal(face), newNormal) < 0d;
 					reversed = (opposite ? 1 : 0) != faceUse;

@@ -72,7 +72,7 @@ internal partial class Module1
                 Direction direction7 = boundLine.Direction;
                 Vector vector2 = num2 * direction7;
                 Vector vector3 = line2 + vector2 - pointOnRay;
-                distance = vector3.MagnitudeSquared;
+                distance = vector3.Magnitude;
                 return true;
             }
         }

@@ -198,7 +198,7 @@ internal partial class Module1
         bool apartX = (box1.Min.X > box2.Max.X + tol) || (box1.Max.X < box2.Min.X - tol);
         bool apartY = (box1.Min.Y > box2.Max.Y + tol) || (box1.Max.Y < box2.Min.Y - tol);
         bool apartZ = (box1.Min.Z > box2.Max.Z + tol) || (box1.Max.Z < box2.Min.Z - tol);
-        return !((apartX && apartY) || (apartZ && apartY) || (apartX && apartZ));
+        return !(apartX || apartY || apartZ);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

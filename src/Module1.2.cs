@@ -12,7 +12,10 @@ internal static unsafe partial class Module1
 
     internal static unsafe void DestroyRecordRange(NativeLayouts.RecordContainer* self, NativeLayouts.BodyCollection* _First, NativeLayouts.BodyCollection* _Last)
     {
-
+        for (; _First != _Last; _First = (NativeLayouts.BodyCollection*)((long)_First + 24L))
+        {
+            DestroyRecordAt((NativeLayouts.RecordAllocator*)self, _First);
+        }
     }
 
     internal static unsafe PK_INTERVAL_s** IntervalContainerAsPtrPtr(NativeLayouts.IntervalContainer* self)

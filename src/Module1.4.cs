@@ -1282,8 +1282,8 @@ internal partial class Module1
     IDictionary<IFace, IList<IEdge>> faceToEdgesAllSplit;
     IDictionary<IFace, IList<IFace>> faceToAdjFacesAllSplit;
 
-    faceToEdgesAllSplit = new Dictionary<IFace, IList<IEdge>>();
-    faceToAdjFacesAllSplit = new Dictionary<IFace, IList<IFace>>();
+    faceToEdgesAllSplit = faceToEdges;
+    faceToAdjFacesAllSplit = faceToAdjFaces;
 
     for (int faceListLoopVar = 0; faceListLoopVar < numFaces; faceListLoopVar++)
     {

@@ -188,7 +188,6 @@ internal partial class Module1
                     }
                     if (!found)
                     {
-                        firstList.Add(face);
                         continue;
                     }
                     foreach (IFace item2 in face)
@@ -198,6 +197,11 @@ internal partial class Module1
                             firstList[foundIndex].Add(item2);
                         }
                     }
+                    break;
+                }
+                if (!found)
+                {
+                    firstList.Add(face);
                 }
             }
         }
