@@ -1279,17 +1279,11 @@ internal partial class Module1
                                                            IDictionary<IFace, IList<IEdge>> faceToEdges,
                                                            IDictionary<IFace, IList<IFace>> faceToAdjFaces)
   {
-    IDictionary<IFace, IList<IEdge>> faceToEdgesAllSplit;
-    IDictionary<IFace, IList<IFace>> faceToAdjFacesAllSplit;
-
-    faceToEdgesAllSplit = faceToEdges;
-    faceToAdjFacesAllSplit = faceToAdjFaces;
-
     for (int faceListLoopVar = 0; faceListLoopVar < numFaces; faceListLoopVar++)
     {
       GetEdgesAndAdjacentFacesInfo(*(long*)inputFaces + faceListLoopVar * 4L,
-                                   faceToEdgesAllSplit,
-                                   faceToAdjFacesAllSplit);
+                                   faceToEdges,
+                                   faceToAdjFaces);
     }
     return true;
   }

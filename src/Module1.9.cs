@@ -181,10 +181,6 @@ internal partial class Module1
                             foundIndex = i;
                             break;
                         }
-                        else if (found)
-                        {
-                            break;
-                        }
                     }
                     if (!found)
                     {

@@ -354,7 +354,7 @@ namespace OblaLio.Modeler
 			bool hasWeights = ((bsplineData.WeightsArray != null) && (bsplineData.WeightsArray.Length > 0)) ? true : false;
 			var weights = new List<double>();
 			var vertex = 0;
-			for (int k = 0, zIndex = 2; vertex < ctrlPntsNum; zIndex += vertexDimension, k += vertexDimension)
+			for (int k = 0; vertex < ctrlPntsNum; k += vertexDimension)
 			{
 				double z;
 				if (vertexDimension == 2)
@@ -363,7 +363,7 @@ namespace OblaLio.Modeler
 				}
 				else
 				{
-					z = bsplineData.VertexArray[zIndex];
+					z = bsplineData.VertexArray[k + 2];
 				}
 				var item = new Point3D(bsplineData.VertexArray[k], bsplineData.VertexArray[k + 1], z);
 				ctrlPoints.Add(item);
