@@ -788,7 +788,7 @@ internal partial class Body : ISolidBody, ISerializable
             }
             catch (Exception)
             {
-                return result;
+                throw;
             }
         }
         return 0.0;
