@@ -48,18 +48,18 @@ namespace OblaLio.Modeler
 				var min = bBox.Min;
 				var max = bBox.Max;
 				// 10% of boundary box max edge 
-				double wdt = (max.X - min.X) * 0.1;
-				double wdt1 = (max.Y - min.Y) * 0.1;
-				double val = System.Math.Max(wdt, wdt1);
+				double sizeX = (max.X - min.X) * 0.1;
+				double sizeY = (max.Y - min.Y) * 0.1;
+				double margin = System.Math.Max(sizeX, sizeY);
 
 				// build a ref line for the projected point
-				var refPnt = new Point3D(min.X - val, min.Y - val, min.Z - val);
+				var refPnt = new Point3D(min.X - margin, min.Y - margin, min.Z - margin);
 
 				// projected point
 				var evaluate = ((IHasSurface)scSurface).ProjectPoint(refPnt);
 				var normalE = evaluate.Normal;
 				var normalPoint = evaluate.Point;
-				var normal = val * normalE;
+				var normal = margin * normalE;
 				var final = normalPoint + normal;
 
 				// line for reference
@@ -113,7 +113,7 @@ namespace OblaLio.Modeler
 				}
 			}
 
-			if (bCreateRefAxis == true)
+			if (bCreateRefAxis)
 			{
 				// build reference axis 
 				Box bBox = Box.Empty;
@@ -127,14 +127,14 @@ namespace OblaLio.Modeler
 				var min = bBox.Min;
 				var max = bBox.Max;
 				// 10% of boundary box max edge 
-				var wdt = (max.X - min.X) * 0.1;
-				var wdt1 = (max.Y - min.Y) * 0.1;
-				var ttz = System.Math.Max(wdt, wdt1);
+				var sizeX = (max.X - min.X) * 0.1;
+				var sizeY = (max.Y - min.Y) * 0.1;
+				var margin = System.Math.Max(sizeX, sizeY);
 
 				// build reference line to use as origin
-				var point = new Point3D(min.X - ttz, min.Y - ttz, min.Z);
-				var point2 = new Point3D(point.X + ttz, point.Y, point.Z);
-				var point3 = new Point3D(point.X, point.Y + ttz, point.Z);
+				var point = new Point3D(min.X - margin, min.Y - margin, min.Z);
+				var point2 = new Point3D(point.X + margin, point.Y, point.Z);
+				var point3 = new Point3D(point.X, point.Y + margin, point.Z);
 				var lineSegment = LineSegment.Create(point, point2);
 				var lineSegment2 = LineSegment.Create(point, point3);
 				var trimmedCurve = (ITrimmedCurve)lineSegment;
@@ -182,23 +182,13 @@ namespace OblaLio.Modeler
 			double scaleFactor = 0.0;
 			var interval = uvCurve.Interval;
 			var low = interval.Low;
-			interval = uvCurve.Interval;
-			double wdt = System.Math.Abs(interval.Span) / (double)(nPts - 1);
+			double step = System.Math.Abs(interval.Span) / (nPts - 1);
 			for (int i = 0; i < nPts; i++)
 			{
-				double fac = LocalSurfCurve_ParaCurveRatio(surf, uvCurve.Curve, ((double)i * wdt) + low);
+				double fac = LocalSurfCurve_ParaCurveRatio(surf, uvCurve.Curve, i * step + low);
 				if (fac > Accuracy.DoubleAccuracy)
 				{
-					double val;
-					if (scaleFactor > fac)
-					{
-						val = scaleFactor;
-					}
-					else
-					{
-						val = fac;
-					}
-					scaleFactor = val;
+					scaleFactor = System.Math.Max(scaleFactor, fac);
 				}
 			}
 
@@ -277,7 +267,7 @@ namespace OblaLio.Modeler
 			{
 				newKnots[newKnots.Count - 1] = newKnots[newKnots.Count - 2];
 			}
-			bool hasWeights = ((weights != null) && (weights.Count > 0)) ? true : false;
+			bool hasWeights = weights != null && weights.Count > 0;
 			List<double> newWeights = null;
 			if (hasWeights)
 			{
@@ -290,7 +280,7 @@ namespace OblaLio.Modeler
 			{
 				if (span < shortSpans.Count && l == shortSpans[span] - degree)
 				{
-					useFirst = (l == 0) ? true : useFirst;
+					useFirst = l == 0 || useFirst;
 					l += degree - 1;
 					span++;
 				}
@@ -306,8 +296,7 @@ namespace OblaLio.Modeler
 						source = 0;
 						useFirst = false;
 					}
-					var item = ctrlPoints[source];
-					newCtrlPoints.Add(item);
+					newCtrlPoints.Add(ctrlPoints[source]);
 					if (hasWeights)
 					{
 						newWeights.Add(weights[source]);
@@ -351,7 +340,7 @@ namespace OblaLio.Modeler
 				}
 			}
 			var ctrlPoints = new List<Point3D>();
-			bool hasWeights = ((bsplineData.WeightsArray != null) && (bsplineData.WeightsArray.Length > 0)) ? true : false;
+			bool hasWeights = bsplineData.WeightsArray != null && bsplineData.WeightsArray.Length > 0;
 			var weights = new List<double>();
 			var vertex = 0;
 			for (int k = 0; vertex < ctrlPntsNum; k += vertexDimension)
@@ -365,8 +354,7 @@ namespace OblaLio.Modeler
 				{
 					z = bsplineData.VertexArray[k + 2];
 				}
-				var item = new Point3D(bsplineData.VertexArray[k], bsplineData.VertexArray[k + 1], z);
-				ctrlPoints.Add(item);
+				ctrlPoints.Add(new Point3D(bsplineData.VertexArray[k], bsplineData.VertexArray[k + 1], z));
 				if (hasWeights)
 				{
 					weights.Add(bsplineData.WeightsArray[vertex]);
@@ -374,7 +362,7 @@ namespace OblaLio.Modeler
 				vertex++;
 			}
 			var removed = RemoveShortBezierSpan(degree, ref ctrlPntsNum, knots, ctrlPoints, weights, removeTol);
-			if (removed == true)
+			if (removed)
 			{
 				var coordinates = new List<double>();
 				foreach (var point in ctrlPoints)
@@ -399,9 +387,9 @@ namespace OblaLio.Modeler
 			[MarshalAs(UnmanagedType.U1)] bool uPeriodic, [MarshalAs(UnmanagedType.U1)] bool vPeriodic,
 			double removeTol)
 		{
-			IList<double> stripsU = new List<double>();
+			IList<int> stripsU = new List<int>();
 
-			IList<double> stripsV = new List<double>();
+			IList<int> stripsV = new List<int>();
 
 			if (System.Math.Abs(knotsU[knotsU.Count - 1] - knotsU[0]) < 1E-10)
 			{
@@ -470,7 +458,7 @@ namespace OblaLio.Modeler
 			var stripU = 0;
 			for (var i = 0; i < knotsU.Count; i++)
 			{
-				if (stripU < stripsU.Count && i == stripsU[stripU] + 1.0)
+				if (stripU < stripsU.Count && i == stripsU[stripU] + 1)
 				{
 					i += degreeU - 1;
 					stripU++;
@@ -483,7 +471,7 @@ namespace OblaLio.Modeler
 			var stripV = 0;
 			for (var i = 0; i < knotsV.Count; i++)
 			{
-				if (stripV < stripsV.Count && i == stripsV[stripV] + 1.0)
+				if (stripV < stripsV.Count && i == stripsV[stripV] + 1)
 				{
 					i += degreeV - 1;
 					stripV++;
@@ -501,7 +489,7 @@ namespace OblaLio.Modeler
 			{
 				newKnotsV[0] = newKnotsV[1];
 			}
-			var hasWeights = ((weights != null) && (weights.Count > 0)) ? true : false;
+			var hasWeights = weights != null && weights.Count > 0;
 			List<double> newWeights = null;
 			if (hasWeights)
 			{
@@ -514,7 +502,7 @@ namespace OblaLio.Modeler
 			{
 				if (stripU < stripsU.Count && u == stripsU[stripU])
 				{
-					lastU = (u == ctrlPntsNumU - degreeU - 1) ? true : lastU;
+					lastU = u == ctrlPntsNumU - degreeU - 1 || lastU;
 					u += degreeU - 1;
 					stripU++;
 					continue;
@@ -525,7 +513,7 @@ namespace OblaLio.Modeler
 				{
 					if (stripV < stripsV.Count && v == stripsV[stripV])
 					{
-						lastV = (v == ctrlPntsNumV - degreeV - 1) ? true : lastV;
+						lastV = v == ctrlPntsNumV - degreeV - 1 || lastV;
 						v += degreeV - 1;
 						stripV++;
 					}
@@ -550,12 +538,10 @@ namespace OblaLio.Modeler
 							column = v;
 						}
 						var index = (ctrlPntsNumV * row) + column;
-						var point3 = ctrlPoints[index];
-						coordinates.Add(point3.X);
-						var point4 = ctrlPoints[index];
-						coordinates.Add(point4.Y);
-						var point5 = ctrlPoints[index];
-						coordinates.Add(point5.Z);
+						var point = ctrlPoints[index];
+						coordinates.Add(point.X);
+						coordinates.Add(point.Y);
+						coordinates.Add(point.Z);
 						if (hasWeights)
 						{
 							newWeights.Add(weights[index]);
@@ -781,8 +767,8 @@ namespace OblaLio.Modeler
 			}
 			for (var i = 0; i < ctrlPntsNumV - 1; i++)
 			{
-				var point2 = ctrlPoints[i + 1];
-				if (ctrlPoints[i] == point2)
+				var point = ctrlPoints[i + 1];
+				if (ctrlPoints[i] == point)
 				{
 					collapsedV = true;
 					break;
@@ -840,10 +826,10 @@ namespace OblaLio.Modeler
 				for (var j = 0; j < knotValues.Count; j++)
 				{
 					var knot = knotValues[j];
-					var factor2 = multiplicities[j] - 1;
+					var factor = multiplicities[j] - 1;
 					modelerService.RemoveSurfaceKnot(degreeU, degreeV, ctrlPntsNumU, ctrlPntsNumV, 
-						knotsU, knotsV, ctrlPoints, weights, knot, ref factor2, 1, removeTol);
-					ctrlPntsNumV -= factor2;
+						knotsU, knotsV, ctrlPoints, weights, knot, ref factor, 1, removeTol);
+					ctrlPntsNumV -= factor;
 				}
 			}
 			else

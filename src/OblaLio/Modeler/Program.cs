@@ -14,13 +14,13 @@ namespace OblaLio.Modeler
 		[return: MarshalAs(UnmanagedType.U1)]
 		public static bool DoStitching(ICollection<ISolidBody> iBodies, ICollection<double> iGapTols, ICollection<ISolidBody> oBodies, [MarshalAs(UnmanagedType.U1)] bool iTrustOrientations)
 		{
-			List<int> list = new List<int>();
+			List<int> tags = new List<int>();
 			foreach (ISolidBody iBody in iBodies)
 			{
-				list.Add(ParasolidBodyWrapper.GetPK(iBody));
+				tags.Add(ParasolidBodyWrapper.GetPK(iBody));
 			}
-			bool num = DoStitching((ICollection<int>)list, iGapTols, oBodies, iTrustOrientations);
-			if (!num)
+			bool stitched = DoStitching(tags, iGapTols, oBodies, iTrustOrientations);
+			if (!stitched)
 			{
 				foreach (ISolidBody iBody in iBodies)
 				{
@@ -46,11 +46,11 @@ namespace OblaLio.Modeler
 					}
 					if (oBody != null && !((ITopology)oBody).IsDeleted)
 					{
-						((IDisposable)oBody).Dispose();
+						oBody.Dispose();
 					}
 				}
 			}
-			return num;
+			return stitched;
 		}
 
 		[return: MarshalAs(UnmanagedType.U1)]
@@ -62,7 +62,7 @@ namespace OblaLio.Modeler
 				return false;
 			}
 			parasolidBodyWrapper.ReleaseTag();
-			((IDisposable)parasolidBodyWrapper).Dispose();
+			parasolidBodyWrapper.Dispose();
 			return true;
 		}
 
